@@ -1,0 +1,10 @@
+public enum Airport {
+	KingstonJamaica,
+	TorontoIsland,
+	RockyMountain,
+	LaGuardia,
+	Vancouver,
+	Castlegar,
+	LosAngeles,
+	Boston
+}

@@ -1,0 +1,8 @@
+public enum GameMode {
+	buildingTraffic,
+	timeTrial,
+	continuousPlay,
+	move100,
+	fire,
+	largeFire
+}
