@@ -29,10 +29,10 @@ public class UIControl_ChooseLevel : MonoBehaviour {
 	void Start() {
 		panelRectTransform = GetComponent<RectTransform>() as RectTransform;
 
-		if(PlayerPrefs.GetInt("PlayerOwns_TorontoIsland") == 1 && TorontoIsland_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_TorontoIsland") == 1 && TorontoIsland_buy != null){
 			TorontoIsland_buy.SetActive(false);
 		}
-		if(PlayerPrefs.GetInt("PlayerOwns_Castlegar") == 1 && Castlegar_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_Castlegar") == 1 && Castlegar_buy != null){
 			Castlegar_buy.SetActive(false);
 		}
 		if(PlayerPrefs.GetInt("playerOwns_Boston") == 1){
@@ -42,16 +42,16 @@ public class UIControl_ChooseLevel : MonoBehaviour {
 				Boston_buy.SetActive(false);
 			}
 		}
-		if(PlayerPrefs.GetInt("PlayerOwns_RockyMountain") == 1 && RockyMountain_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_RockyMountain") == 1 && RockyMountain_buy != null){
 			RockyMountain_buy.SetActive(false);
 		}
-		if(PlayerPrefs.GetInt("PlayerOwns_LaGuardia") == 1 && LaGuardia_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_LaGuardia") == 1 && LaGuardia_buy != null){
 			LaGuardia_buy.SetActive(false);
 		}
-		if(PlayerPrefs.GetInt("PlayerOwns_Vancouver") == 1 && Vancouver_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_Vancouver") == 1 && Vancouver_buy != null){
 			Vancouver_buy.SetActive(false);
 		}
-		if(PlayerPrefs.GetInt("PlayerOwns_LosAngeles") == 1 && LosAngeles_buy != null){
+		if(PlayerPrefs.GetInt("playerOwns_LosAngeles") == 1 && LosAngeles_buy != null){
 			LosAngeles_buy.SetActive(false);
 		}
 		configMASiap();

@@ -123,6 +123,14 @@ public class Screens : Game
 	}
 
 	[Fact]
+	public void ChooseLevel_hides_the_buy_overlay_of_an_owned_airport ()
+	{
+		UIControl_ChooseLevel screen = (UIControl_ChooseLevel)open ("ChooseLevel", "playerOwns_Castlegar=1").controller;
+		Assert.False (screen.Castlegar_buy.activeSelf);
+		Assert.True (screen.TorontoIsland_buy.activeSelf);
+	}
+
+	[Fact]
 	public void ChooseLevel_locks_the_airports_without_a_valid_receipt_and_moves_the_how_to_buy_popup ()
 	{
 		GameManager.enableMASiap = true;
