@@ -100,7 +100,7 @@ public class UIControl_ChooseTrafficPattern : MonoBehaviour {
     // Pattern A 
     public void trafficPatternA()
     {
-		GameManager.trafficPattern = GameManager.TrafficPattern.PatternB;
+		GameManager.trafficPattern = GameManager.TrafficPattern.PatternA;
         StartCoroutine(trafficPatternACoroutine());
     }
 
@@ -118,7 +118,7 @@ public class UIControl_ChooseTrafficPattern : MonoBehaviour {
     // Pattern B
     public void trafficPatternB()
     {
-		GameManager.trafficPattern = GameManager.TrafficPattern.PatternA;
+		GameManager.trafficPattern = GameManager.TrafficPattern.PatternB;
         StartCoroutine(trafficPatternBCoroutine());
     }
 

@@ -134,7 +134,8 @@ public class UIControl_Intro : MonoBehaviour {
 		print("available: " +  availableGameVersion.text);
 		print("installed: " + installedGameVersion);
 
-		if(int.Parse(availableGameVersion.text) > installedGameVersion)
+		int availableVersion;
+		if(int.TryParse(availableGameVersion.text, out availableVersion) && availableVersion > installedGameVersion)
 		{
 			Debug.Log("A new version is available");
 			GameManager.newVersionAvailable = true;
@@ -185,7 +186,10 @@ public class UIControl_Intro : MonoBehaviour {
 
 		WWW newGameData = new WWW("http://www.flightsimstudio.example/tmp/am3d2_available/ios_available.php"); 
 		yield return newGameData;
-		currentNewGameNotificationNumber = int.Parse(newGameData.text);
+		if(!int.TryParse(newGameData.text, out currentNewGameNotificationNumber))
+		{
+			yield break;
+		}
 
 		Debug.Log("new " + int.Parse(newGameData.text) + " prev " + PlayerPrefs.GetInt("LastNewGameNotificationNumber"));
 

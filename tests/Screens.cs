@@ -10,7 +10,7 @@ public class Screens : Game
 	{
 		Player player = play ();
 		Assert.Equal ("Version 1.605", ((UIControl_Intro)player.controller).versionText.text);
-		Assert.Contains ("FormatException", log.ToString ());	// no server here: the failed update check is logged
+		Assert.Contains ("You have the current version", log.ToString ());	// no server here: the failed update check finds no update
 		player.run ("selectChooseLevel");
 		Assert.Equal ("Tutorial", player.scene);
 
@@ -147,7 +147,7 @@ public class Screens : Game
 	}
 
 	[Fact]
-	public void ChooseTrafficPattern_shows_the_airports_diagrams_and_sets_the_pattern_as_written ()
+	public void ChooseTrafficPattern_shows_the_airports_diagrams_and_sets_the_chosen_pattern ()
 	{
 		GameManager.airport = Airport.Vancouver;
 		GameManager.chooseRunwayButtonA = "RWYS 09, 17";
@@ -158,12 +158,12 @@ public class Screens : Game
 				Assert.Equal (field.Name == "vh09" || field.Name == "vh27", ((GameObject)field.GetValue (screen)).activeSelf);
 		Assert.Equal ("RWYS 09, 17", screen.ButtonA.text);
 		player.run ("trafficPatternA");
-		Assert.Equal (GameManager.TrafficPattern.PatternB, GameManager.trafficPattern);
+		Assert.Equal (GameManager.TrafficPattern.PatternA, GameManager.trafficPattern);
 		Assert.Equal ("ChooseGameMode", player.scene);
 
 		player = open ("ChooseTrafficPattern");
 		player.run ("trafficPatternB");
-		Assert.Equal (GameManager.TrafficPattern.PatternA, GameManager.trafficPattern);
+		Assert.Equal (GameManager.TrafficPattern.PatternB, GameManager.trafficPattern);
 		Assert.Equal ("ChooseGameMode", player.scene);
 	}
 
