@@ -20,7 +20,7 @@ public class SubmitScore : MonoBehaviour {
 	void Start () {
 		//need timestamp to accompany every score submission
 		System.TimeSpan diff = System.DateTime.UtcNow.Subtract (new System.DateTime (1970, 1, 1, 0, 0, 0));
-		time = (double)diff.TotalSeconds;	//time since epoch in seconds
+		time = diff.TotalSeconds;	//time since epoch in seconds
 		timeInMilliseconds = time * 1000;
 		timeString = timeInMilliseconds.ToString ();
 
@@ -170,7 +170,7 @@ public class SubmitScore : MonoBehaviour {
 
 	IEnumerator PostData()
 	{
-		string nameString = inputField.text.ToString ();
+		string nameString = inputField.text;
 		nameString = nameString.Replace (" ", ""); 
 		nameString = WWW.EscapeURL (nameString);
 

@@ -27,7 +27,7 @@ public class UIControl_ChooseLevel : MonoBehaviour {
 	RectTransform panelRectTransform;
 
 	void Start() {
-		panelRectTransform = GetComponent<RectTransform>() as RectTransform;
+		panelRectTransform = GetComponent<RectTransform>();
 
 		if(PlayerPrefs.GetInt("playerOwns_TorontoIsland") == 1 && TorontoIsland_buy != null){
 			TorontoIsland_buy.SetActive(false);
