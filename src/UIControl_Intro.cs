@@ -38,7 +38,7 @@ public class UIControl_Intro : MonoBehaviour {
 			
 
 
-		float currentVersion = installedGameVersion / 1000f;;
+		float currentVersion = installedGameVersion / 1000f;
 		versionText.text = "Version " + currentVersion.ToString("F3");
 	}
 
