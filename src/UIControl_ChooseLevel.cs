@@ -145,13 +145,13 @@ public class UIControl_ChooseLevel : MonoBehaviour {
 	}
 
 	public void hideMASiapPopup () {
-		RectTransform items = (panelRectTransform.Find("howToBuyPopup")) as RectTransform;
-		items.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,-2832);
+		RectTransform howToBuyPopup = panelRectTransform.Find("howToBuyPopup") as RectTransform;
+		howToBuyPopup.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,-2832);
 	}
 
 	public void showMASiapPopup () {
-		RectTransform items = (panelRectTransform.Find("howToBuyPopup")) as RectTransform;
-		items.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+		RectTransform howToBuyPopup = panelRectTransform.Find("howToBuyPopup") as RectTransform;
+		howToBuyPopup.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
 	}
 
 	public void quitGame() {
