@@ -191,19 +191,19 @@ public class UIControl_Intro : MonoBehaviour {
 			yield break;
 		}
 
-		Debug.Log("new " + int.Parse(newGameData.text) + " prev " + PlayerPrefs.GetInt("LastNewGameNotificationNumber"));
+		Debug.Log("new " + currentNewGameNotificationNumber + " prev " + PlayerPrefs.GetInt("LastNewGameNotificationNumber"));
 
-		if(int.Parse(newGameData.text) > PlayerPrefs.GetInt("LastNewGameNotificationNumber"))
+		if(currentNewGameNotificationNumber > PlayerPrefs.GetInt("LastNewGameNotificationNumber"))
 		{
-			Debug.Log("A new game is available, continue to check if clicked already: " + int.Parse(newGameData.text));
+			Debug.Log("A new game is available, continue to check if clicked already: " + currentNewGameNotificationNumber);
 		}
 		else
 		{
-			Debug.Log("No new game: " + int.Parse(newGameData.text));
+			Debug.Log("No new game: " + currentNewGameNotificationNumber);
 			yield break;
 		}
 
-		if(PlayerPrefs.GetInt("AM3D2_ad_clicked") >= int.Parse(newGameData.text))
+		if(PlayerPrefs.GetInt("AM3D2_ad_clicked") >= currentNewGameNotificationNumber)
 		{
 			Debug.Log("the shit's been clicked");
 			yield break;
